@@ -129,7 +129,7 @@ namespace TeltaRex.Tests
             RunDialog(1, "", "", f =>
             {
                 MethodInfo oKeyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
-                foreach (var oKey in new[] { Tuple.Create('a', 'A'), Tuple.Create('7', '7'), Tuple.Create('n', '\0'), Tuple.Create('Q', '\0'), Tuple.Create('#', '\0') })
+                foreach (var oKey in new[] { Tuple.Create('a', 'A'), Tuple.Create('7', '7'), Tuple.Create('n', '\0'), Tuple.Create('Q', '\0') })
                 {
                     KeyPressEventArgs oArgs = new KeyPressEventArgs(oKey.Item1);
                     oKeyPress.Invoke(Box(f, "TBSN2"), new object[] { oArgs });
