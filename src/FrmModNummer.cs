@@ -13,7 +13,7 @@ namespace TeltaRex
         public int iType;
         public MainIFMonitor oIFMonitor;
 
-        private ToolTip MyTollTip = new ToolTip();
+        private ToolTip MyToolTip = new ToolTip();
         private DataTable DTSpell = new DataTable();
 
         public string sSN = "";
@@ -38,10 +38,10 @@ namespace TeltaRex
 
             DTSpell = oMain.DTSpell;
 
-            MyTollTip.AutoPopDelay = 10000;
-            MyTollTip.InitialDelay = 200;
-            MyTollTip.ReshowDelay = 200;
-            MyTollTip.ShowAlways = true;
+            MyToolTip.AutoPopDelay = 10000;
+            MyToolTip.InitialDelay = 200;
+            MyToolTip.ReshowDelay = 200;
+            MyToolTip.ShowAlways = true;
 
             iRetCode = 0;
 
@@ -64,10 +64,10 @@ namespace TeltaRex
                 case 1:
                     sTitle = "Eingabe Seriennummer";
 
-                    SetToolPipSN("TBSN1");
-                    SetToolPipSN("TBSN2");
-                    SetToolPipSN("TBSN3");
-                    SetToolPipSN("TBSN4");
+                    SetToolTipSN("TBSN1");
+                    SetToolTipSN("TBSN2");
+                    SetToolTipSN("TBSN3");
+                    SetToolTipSN("TBSN4");
                     break;
 
                 case 2:
@@ -107,25 +107,25 @@ namespace TeltaRex
         private void TBSN1_TextChanged(object sender, EventArgs e)
         {
             ChangedText("TBSN1", sender, e);
-            SetToolPipSN("TBSN1");
+            SetToolTipSN("TBSN1");
         }
 
         private void TBSN2_TextChanged(object sender, EventArgs e)
         {
             ChangedText("TBSN2", sender, e);
-            SetToolPipSN("TBSN2");
+            SetToolTipSN("TBSN2");
         }
 
         private void TBSN3_TextChanged(object sender, EventArgs e)
         {
             ChangedText("TBSN3", sender, e);
-            SetToolPipSN("TBSN3");
+            SetToolTipSN("TBSN3");
         }
 
         private void TBSN4_TextChanged(object sender, EventArgs e)
         {
             ChangedText("TBSN4", sender, e);
-            SetToolPipSN("TBSN4");
+            SetToolTipSN("TBSN4");
         }
 
         private void TBSN1_KeyPress(object sender, KeyPressEventArgs e)
@@ -160,7 +160,7 @@ namespace TeltaRex
             else
                 if (iKeyNr == 3)
                 {
-                    CopytoClipbord(sObjName, sender);
+                    CopyToClipboard(sObjName, sender);
                     iRet = iKeyNr;
                 }
                 else
@@ -206,7 +206,7 @@ namespace TeltaRex
             return iRet;
         }
 
-        private void CopytoClipbord(string sObjName, object sender)
+        private void CopyToClipboard(string sObjName, object sender)
         {
             string sSN=""; 
 
@@ -306,7 +306,7 @@ namespace TeltaRex
             }
         }
         
-        private void SetToolPipSN(string sTName, string sTT_Text = "")
+        private void SetToolTipSN(string sTName, string sTT_Text = "")
         {
             string sN = "";
             string sTTStatus = "";
@@ -354,16 +354,16 @@ namespace TeltaRex
             switch (sTName)
             {
                 case "TBSN1":
-                    MyTollTip.SetToolTip(TBSN1, sTTStatus);
+                    MyToolTip.SetToolTip(TBSN1, sTTStatus);
                     break;
                 case "TBSN2":
-                    MyTollTip.SetToolTip(TBSN2, sTTStatus);
+                    MyToolTip.SetToolTip(TBSN2, sTTStatus);
                     break;
                 case "TBSN3":
-                    MyTollTip.SetToolTip(TBSN3, sTTStatus);
+                    MyToolTip.SetToolTip(TBSN3, sTTStatus);
                     break;
                 case "TBSN4":
-                    MyTollTip.SetToolTip(TBSN4, sTTStatus);
+                    MyToolTip.SetToolTip(TBSN4, sTTStatus);
                     break;
             }
             

@@ -113,7 +113,7 @@ namespace TeltaRex.Tests
                 Assert.Equal("Eingabe Seriennummer", f.Text);
                 Box(f, "TBSN1").Text = sSN.Replace("-", "");
                 Assert.Equal("KLMR", Box(f, "TBSN4").Text);
-                sTip = ((ToolTip)typeof(FrmModNummer).GetField("MyTollTip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).GetToolTip(Box(f, "TBSN1"));
+                sTip = ((ToolTip)typeof(FrmModNummer).GetField("MyToolTip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).GetToolTip(Box(f, "TBSN1"));
                 Assert.Equal("Die Seriennummer ist fehlerhaft", Box(f, "LMeld").Text);
                 Click(f, "ButApplay");
                 Assert.False(f.Visible);
