@@ -150,7 +150,6 @@ namespace TeltaRex
 
         private int CheckKey(string sObjName, object sender, int iKeyNr)
         {
-            TextBox myTB = (TextBox)sender;
             int iRet = 0;
 
             if (iKeyNr == 8)
@@ -241,13 +240,9 @@ namespace TeltaRex
                 {
                     try
                     {
-                        s.Substring(0, 4);
                         TBSN1.Text = s.Substring(0, 4);
-                        s.Substring(4, 4);
                         TBSN2.Text = s.Substring(4, 4);
-                        s.Substring(8, 4);
                         TBSN3.Text = s.Substring(8, 4);
-                        s.Substring(12, 4);
                         TBSN4.Text = s.Substring(12, 4);
                     }
                     catch
@@ -646,10 +641,10 @@ namespace TeltaRex
                                 sStr = sAN.Split('-');
                                 if (sStr.Length == 4)
                                 {
-                                    TBSN1.Text = sStr[0].ToString();
-                                    TBSN2.Text = sStr[1].ToString();
-                                    TBSN3.Text = sStr[2].ToString();
-                                    TBSN4.Text = sStr[3].ToString();
+                                    TBSN1.Text = sStr[0];
+                                    TBSN2.Text = sStr[1];
+                                    TBSN3.Text = sStr[2];
+                                    TBSN4.Text = sStr[3];
                                 }
                             }
                         }
