@@ -67,7 +67,7 @@ namespace TeltaRex.Tests
         }
 
         [Fact]
-        public void Job1_StartHandsTheSettingsToTheLibrary_AndEachButtonOpensItsDialog()
+        public void Start_HandsTheSettingsToTheLibrary_AndEachButtonOpensItsDialog()
         {
             string sModule = NewFile("<M/>"), sCollection = NewFile("<C/>"), sLicence = NewFile("<L/>");
             Lic_Monitor oMain = StartMain(sModule, sCollection, sLicence);
@@ -93,7 +93,7 @@ namespace TeltaRex.Tests
         }
 
         [Fact]
-        public void Job1_SettingNamingNoFile_StillStarts_AndTheLibraryGetsNoFiles()
+        public void Start_SettingNamingNoFile_StillStarts_AndTheLibraryGetsNoFiles()
         {
             string sLicence = NewFile("<L/>");
             Lic_Monitor oMain = StartMain(Path.Combine(sDir, "fehlt.xml"), NewFile("<C/>"), sLicence);
@@ -105,7 +105,7 @@ namespace TeltaRex.Tests
         }
 
         [Fact]
-        public void Job2_SerialNumber_PastedSplitSpelledRefused_AndApplyCloses()
+        public void SerialNumber_PastedSplitSpelledRefused_AndApplyCloses()
         {
             string sTip = "";
             FrmModNummer oFrm = RunDialog(1, "", "", f =>
@@ -124,7 +124,7 @@ namespace TeltaRex.Tests
         }
 
         [Fact]
-        public void Job2_KeyFilter_RaisesLowerCase_DropsNtoQ()
+        public void KeyFilter_RaisesLowerCase_DropsNtoQ()
         {
             RunDialog(1, "", "", f =>
             {
@@ -139,7 +139,7 @@ namespace TeltaRex.Tests
         }
 
         [Fact]
-        public void Job3_RequestNumber_NewNumberAndApplyRefused_DialogStaysOpen()
+        public void RequestNumber_NewNumberAndApplyRefused_DialogStaysOpen()
         {
             FrmModNummer oFrm = RunDialog(2, sSN, "", f =>
             {
@@ -157,7 +157,7 @@ namespace TeltaRex.Tests
         }
 
         [Fact]
-        public void Job4_ActivationNumber_RefusedAtTheSerialNumberCheck()
+        public void ActivationNumber_RefusedAtTheSerialNumberCheck()
         {
             FrmModNummer oFrm = RunDialog(3, sSN, "1234-5678-9ABC-DEFG", f =>
             {
@@ -170,7 +170,7 @@ namespace TeltaRex.Tests
         }
 
         [Fact]
-        public void Job4_ActivationNumber_WithoutSerialOrRequestNumber()
+        public void ActivationNumber_WithoutSerialOrRequestNumber()
         {
             string sMeld = "";
             FrmModNummer oFrm = RunDialog(3, "", "1234-5678-9ABC-DEFG", f => { Click(f, "ButApplay"); sMeld = Box(f, "LMeld").Text; });
@@ -182,7 +182,7 @@ namespace TeltaRex.Tests
         }
 
         [Fact]
-        public void Job5_Interface_FilesAndData()
+        public void Interface_FilesAndData()
         {
             MainIFMonitor oIF = new MainIFMonitor();
             string sLicence = NewFile("<Licence>1</Licence>"), sCopy = Path.Combine(sDir, "copy.xml");
@@ -198,7 +198,7 @@ namespace TeltaRex.Tests
         }
 
         [Fact]
-        public void Job5_Interface_LicenceNumbersRefused()
+        public void Interface_LicenceNumbersRefused()
         {
             MainIFMonitor oIF = new MainIFMonitor();
             string sMeld = "", sError = "";
